@@ -1,0 +1,3 @@
+namespace Zalvotia.Ics.LocalMonitor.Cameras.Dtos;
+
+public record CreateUpdateLocalMonitorPlayerDto(string Name);

@@ -1,0 +1,7 @@
+namespace Zalvotia.Ics.LocalMonitor.Cameras.Dtos;
+
+public class LocalMonitorPlayerDto
+{
+    public Guid Id { get; set; }
+    public string Name { get; set; }
+}

@@ -1,0 +1,3 @@
+namespace Zalvotia.Ics.LocalMonitor.Cameras.Etos;
+
+public record LocalMonitorCameraEto(Guid Id, string RtspUrl, Guid PlayerId);

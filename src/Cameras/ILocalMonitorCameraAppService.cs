@@ -1,0 +1,5 @@
+namespace Zalvotia.Ics.LocalMonitor.Cameras;
+
+public interface ILocalMonitorCameraAppService
+{
+}

@@ -1,0 +1,7 @@
+using Volo.Abp.Domain.Repositories;
+
+namespace Zalvotia.Ics.LocalMonitor.Cameras;
+
+public interface ILocalMonitorCameraRepository : IRepository<LocalMonitorCamera, Guid>
+{
+}

@@ -1,0 +1,6 @@
+namespace Zalvotia.Ics.LocalMonitor.Permissions;
+
+public static class LocalMonitorPermissions
+{
+    public const string GroupName = "LocalMonitor";
+}
