@@ -242,7 +242,7 @@ namespace Volo.Abp.Application.Services
         protected virtual Task<List<TGetOutputDto>> MapToGetListOutputDtosAsync(List<TEntity> entities) =>
             Task.FromResult(ObjectMapper.Map<List<TGetOutputDto>>(entities));
 
-        private static void CheckPolicy(string policyName)
+        protected static void CheckPolicy(string policyName)
         {
             if ((Thread.CurrentPrincipal as ClaimsPrincipal)?.HasClaim("permission", policyName) != true)
             {

@@ -68,14 +68,15 @@ public class LocalMonitorAppServiceTests : IDistributedEventHandler<EntityCreate
     }
 
     [Fact]
-    public async Task Only_the_unpaged_player_list_needs_no_permission()
+    public async Task Lists_and_changes_need_their_permission()
     {
-        var services = Start("LocalMonitor.LocalMonitorPlayer.Create");
+        var services = Start("LocalMonitor.LocalMonitorPlayer", "LocalMonitor.LocalMonitorPlayer.Create");
         var players = services.GetRequiredService<LocalMonitorPlayerAppService>();
         await players.CreateAsync(new("Hall A"));
+        Assert.Single((await players.GetAllListAsync()).Items);
         Thread.CurrentPrincipal = null;
 
-        Assert.Single((await players.GetAllListAsync()).Items);
+        await Assert.ThrowsAsync<AbpAuthorizationException>(() => players.GetAllListAsync());
         await Assert.ThrowsAsync<AbpAuthorizationException>(() => players.GetListAsync(new()));
         await Assert.ThrowsAsync<AbpAuthorizationException>(() =>
             services.GetRequiredService<LocalMonitorCameraAppService>().CreateAsync(NewCamera("192.0.2.1")));

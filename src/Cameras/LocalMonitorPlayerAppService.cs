@@ -44,7 +44,7 @@ namespace Zalvotia.Ics.LocalMonitor.Cameras
         /// </summary>
         public async Task<ListResultDto<Dtos.LocalMonitorPlayerDto>> GetAllListAsync()
         {
-            // Calls the repository directly, so no permission check is made here.
+            CheckPolicy(GetListPolicyName);
             var datas = await this._repository.GetListAsync().ConfigureAwait(false);
             return new ListResultDto<Dtos.LocalMonitorPlayerDto>(
                 await MapToGetListOutputDtosAsync(datas).ConfigureAwait(false)
