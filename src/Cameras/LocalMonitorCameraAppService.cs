@@ -56,16 +56,16 @@ namespace Zalvotia.Ics.LocalMonitor.Cameras
         {
             // Loads every player once per page rather than once per camera, so the whole player
             // table is read even for an empty page.
-            var Players = await _playerRepository.GetListAsync().ConfigureAwait(false);
+            var players = await _playerRepository.GetListAsync().ConfigureAwait(false);
             var dtos = await base.MapToGetListOutputDtosAsync(entities).ConfigureAwait(false);         
             foreach (var dto in dtos)
             {
                 // A camera whose PlayerId matches no player keeps PlayerName null instead of
                 // failing the list.
-                var Player = Players.FirstOrDefault(x => x.Id == dto.PlayerId);
-                if (Player != null)
+                var player = players.FirstOrDefault(x => x.Id == dto.PlayerId);
+                if (player != null)
                 {
-                    dto.PlayerName = Player.Name;
+                    dto.PlayerName = player.Name;
                 }
             }
             return dtos;
