@@ -45,9 +45,9 @@ namespace Zalvotia.Ics.LocalMonitor.Cameras
         public async Task<ListResultDto<Dtos.LocalMonitorPlayerDto>> GetAllListAsync()
         {
             CheckPolicy(GetListPolicyName);
-            var datas = await this._repository.GetListAsync().ConfigureAwait(false);
+            var players = await _repository.GetListAsync().ConfigureAwait(false);
             return new ListResultDto<Dtos.LocalMonitorPlayerDto>(
-                await MapToGetListOutputDtosAsync(datas).ConfigureAwait(false)
+                await MapToGetListOutputDtosAsync(players).ConfigureAwait(false)
                );
         }
     }
